@@ -34,7 +34,7 @@ namespace AlienAbductionMissionPakEditor
 			this.aboutLabel.Location = new System.Drawing.Point(12, 12);
 			this.aboutLabel.Name = "aboutLabel";
 			this.aboutLabel.Size = new System.Drawing.Size(268, 40);
-			this.aboutLabel.Text = "Alien Abduction - Mission Pak Editor\nVersion " + Application.ProductVersion;
+			this.aboutLabel.Text = "Alien Abduction - Mission Pak Editor\nVersion " + typeof(AboutForm).Assembly.GetName().Version;
 			// 
 			// okButton
 			// 

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,23 +11,15 @@ namespace AlienAbductionMissionPakEditor.Tests
 	/// </summary>
 	public class MainFormTests
 	{
-		/// <summary>
-		/// Reads a private field of an object.
-		/// </summary>
-		internal static T Field<T>(object target, string name)
-		{
-			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-		}
-
 		[Fact]
 		public void StartsWithCaptionAndSettings()
 		{
 			using (MainForm form = new MainForm())
 			{
 				Assert.Equal("Alien Abduction - Mission Pak Editor", form.Text);
-				Assert.NotNull(Field<ApplicationSettings>(form, "settings"));
-				Assert.Equal(9, Field<ToolBar>(form, "toolBar1").Buttons.Count);
-				Assert.Equal(15, Field<ImageList>(form, "smallImageList").Images.Count);
+				Assert.NotNull(Ui.Field<ApplicationSettings>(form, "settings"));
+				Assert.Equal(9, Ui.Field<ToolBar>(form, "toolBar1").Buttons.Count);
+				Assert.Equal(15, Ui.Field<ImageList>(form, "smallImageList").Images.Count);
 			}
 		}
 	}
