@@ -4,16 +4,14 @@ using System.ComponentModel;
 namespace AlienAbductionMissionPakEditor
 {
 	/// <summary>
-	/// Defines a position in three dimensions.
+	/// Defines a position in three dimensions: a <tt>Position2d</tt> with a Z coordinate.
 	/// </summary>
 	[Serializable(), TypeConverter(typeof(ExpandableObjectConverter))]
-	public class Position
+	public class Position : Position2d
 	{
 		/// <summary>
-		/// The coordinates start at the origin.
+		/// The Z coordinate starts at the origin.
 		/// </summary>
-		private float x = 0;
-		private float y = 0;
 		private float z = 0;
 
 		/// <summary>
@@ -21,26 +19,6 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		public Position()
 		{
-		}
-
-		/// <summary>
-		/// Gets and sets the X coordinate.
-		/// </summary>
-		[Description("The X coordinate.")]
-		public float X
-		{
-			get{ return x;}
-			set{ x = value;}
-		}
-
-		/// <summary>
-		/// Gets and sets the Y coordinate.
-		/// </summary>
-		[Description("The Y coordinate.")]
-		public float Y
-		{
-			get{ return y;}
-			set{ y = value;}
 		}
 
 		/// <summary>
@@ -59,7 +37,7 @@ namespace AlienAbductionMissionPakEditor
 		/// <returns>"x, y, z"</returns>
 		public override string ToString()
 		{
-			return x + ", " + y + ", " + z;
+			return base.ToString() + ", " + z;
 		}
 	}
 }

@@ -31,22 +31,14 @@ namespace AlienAbductionMissionPakEditor.Tests
 			get { return Ui.Field<MissionPak>(form, "missionPak"); }
 		}
 
+		private PropertyGrid Grid
+		{
+			get { return Ui.Field<PropertyGrid>(form, "propertyGrid1"); }
+		}
+
 		private TreeView Tree
 		{
 			get { return Ui.Field<TreeView>(form, "treeView1"); }
-		}
-
-		/// <summary>
-		/// Makes a new pak of two levels; the first has a block and a timed event with an entity.
-		/// </summary>
-		private void MakeTwoLevels()
-		{
-			Ui.Click(form, "menuFileNew");
-			Ui.RightClick(form, "MissionPak", "New Level");
-			Ui.RightClick(form, "MissionPak", "New Level");
-			Ui.RightClick(form, @"MissionPak\Level 1\Blocks", "New Block");
-			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events", "New Timed Event");
-			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events\Timed Event 1", "New Entity");
 		}
 
 		[Fact]
@@ -55,7 +47,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 			Ui.Click(form, "menuFileNew");
 
 			Assert.Equal("MissionPak", Tree.Nodes.Cast<TreeNode>().Single().Text);
-			Assert.Same(Pak, Ui.Field<PropertyGrid>(form, "propertyGrid1").SelectedObject);
+			Assert.Same(Pak, Grid.SelectedObject);
 			Assert.True(Ui.Field<MenuItem>(form, "menuFileSave").Enabled);
 			Assert.True(Ui.Field<MenuItem>(form, "menuFileSaveAs").Enabled);
 			Assert.True(Ui.Field<MenuItem>(form, "menuToolsPublishMissionPak").Enabled);
@@ -65,7 +57,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 		[Fact]
 		public void TreeMenusAddLevelsBlocksTimedEventsAndEntities()
 		{
-			MakeTwoLevels();
+			Ui.MakeTwoLevels(form);
 
 			Assert.Equal(new[] { "Level 1", "Level 2" }, Ui.Node(form, "MissionPak").Nodes.Cast<TreeNode>().Select(n => n.Text));
 			Assert.Equal(new[] { "Timed Events", "Blocks" }, Ui.Node(form, @"MissionPak\Level 2").Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -79,7 +71,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 		[Fact]
 		public void MoveUpAndDownSwapLevelsAndAreDisabledAtTheEnds()
 		{
-			MakeTwoLevels();
+			Ui.MakeTwoLevels(form);
 			Level first = (Level)Ui.Node(form, @"MissionPak\Level 1").Tag;
 			Level second = (Level)Ui.Node(form, @"MissionPak\Level 2").Tag;
 
@@ -99,7 +91,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 		[Fact]
 		public void DeleteRemovesFromModelAndTree()
 		{
-			MakeTwoLevels();
+			Ui.MakeTwoLevels(form);
 			Level level = Pak.Levels.Cast<Level>().First();
 
 			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events\Timed Event 1\Entity 1", "Delete");
@@ -117,25 +109,25 @@ namespace AlienAbductionMissionPakEditor.Tests
 		[Fact]
 		public void PropertyGridShowsTheSelectedNodeAndEditsTheModel()
 		{
-			MakeTwoLevels();
+			Ui.MakeTwoLevels(form);
 			Level level = Pak.Levels.Cast<Level>().First();
 
 			Tree.SelectedNode = Ui.Node(form, @"MissionPak\Level 1");
-			Assert.Same(level, Ui.Field<PropertyGrid>(form, "propertyGrid1").SelectedObject);
+			Assert.Same(level, Grid.SelectedObject);
 			Assert.Equal(@"MissionPak\Level 1", Ui.Field<Label>(form, "selectedNodeLabel").Text);
-			Ui.Edit(Ui.GridRow(form, "Width"), "250");
-			Ui.Edit(Ui.GridRow(form, "Background"), "background3");
+			Ui.Edit(Ui.GridRow(Grid, "Width"), "250");
+			Ui.Edit(Ui.GridRow(Grid, "Background"), "background3");
 
 			Tree.SelectedNode = Ui.Node(form, @"MissionPak\Level 1\Blocks\Block 1");
-			Ui.Edit(Ui.GridRow(form, "Position", "Z"), "-2.5");
-			Ui.Edit(Ui.GridRow(form, "Model"), "block9");
+			Ui.Edit(Ui.GridRow(Grid, "Position", "Z"), "-2.5");
+			Ui.Edit(Ui.GridRow(Grid, "Model"), "block9");
 
 			Tree.SelectedNode = Ui.Node(form, @"MissionPak\Level 1\Timed Events\Timed Event 1\Entity 1");
-			Ui.Edit(Ui.GridRow(form, "Type"), "AlienBomber");
-			Ui.Edit(Ui.GridRow(form, "Position", "Y"), "7");
+			Ui.Edit(Ui.GridRow(Grid, "Type"), "AlienBomber");
+			Ui.Edit(Ui.GridRow(Grid, "Position", "Y"), "7");
 
 			Tree.SelectedNode = Ui.Node(form, @"MissionPak\Level 1\Timed Events\Timed Event 1");
-			Ui.Edit(Ui.GridRow(form, "Time"), "1.5");
+			Ui.Edit(Ui.GridRow(Grid, "Time"), "1.5");
 
 			Entity entity = level.TimedEvents[0].Entities.Cast<Entity>().Single();
 			Assert.Equal(new object[] { 250f, Level.BackgroundTexture.background3, -2.5f, Block.BlockModel.block9, Entity.EntityType.AlienBomber, 7f, 1.5f },
@@ -183,7 +175,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 		public void OpenAndStartingWithAPakRebuildTheTreeWithTheSameValues()
 		{
 			string file = Path.Combine(folder, "two levels.pak");
-			MakeTwoLevels();
+			Ui.MakeTwoLevels(form);
 			Ui.RightClick(form, @"MissionPak\Level 2\Blocks", "New Block");
 			Level level = Pak.Levels.Cast<Level>().First();
 			level.Width = 321;

@@ -59,6 +59,19 @@ namespace AlienAbductionMissionPakEditor.Tests
 		}
 
 		/// <summary>
+		/// Makes a new pak of two levels; the first has a block and a timed event with an entity.
+		/// </summary>
+		internal static void MakeTwoLevels(MainForm form)
+		{
+			Ui.Click(form, "menuFileNew");
+			Ui.RightClick(form, "MissionPak", "New Level");
+			Ui.RightClick(form, "MissionPak", "New Level");
+			Ui.RightClick(form, @"MissionPak\Level 1\Blocks", "New Block");
+			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events", "New Timed Event");
+			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events\Timed Event 1", "New Entity");
+		}
+
+		/// <summary>
 		/// Finds a tree node by its path, e.g. @"MissionPak\Level 1\Blocks".
 		/// </summary>
 		internal static TreeNode Node(MainForm form, string path)
@@ -115,9 +128,10 @@ namespace AlienAbductionMissionPakEditor.Tests
 		}
 
 		/// <summary>
-		/// Acts on the next dialog or message box that opens, once it is showing.
+		/// Acts on the next dialog or message box that opens, once it is showing; stop the timer
+		/// returned where none may open.
 		/// </summary>
-		internal static void OnNextDialog(Action<Form, List<Control>> action)
+		internal static Timer OnNextDialog(Action<Form, List<Control>> action)
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
@@ -130,6 +144,7 @@ namespace AlienAbductionMissionPakEditor.Tests
 				action(dialog, All(dialog).ToList());
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>
@@ -166,9 +181,9 @@ namespace AlienAbductionMissionPakEditor.Tests
 		/// <summary>
 		/// Finds a row of the property grid by its label, e.g. "Position", "X".
 		/// </summary>
-		internal static GridItem GridRow(MainForm form, params string[] labels)
+		internal static GridItem GridRow(PropertyGrid grid, params string[] labels)
 		{
-			GridItem item = Field<PropertyGrid>(form, "propertyGrid1").SelectedGridItem;
+			GridItem item = grid.SelectedGridItem;
 			while (item.Parent != null)
 				item = item.Parent;
 			foreach (string label in labels)
