@@ -4,14 +4,16 @@ using System.ComponentModel;
 namespace AlienAbductionMissionPakEditor
 {
 	/// <summary>
-	/// Defines a position in three dimensions: a <tt>Position2d</tt> with a Z coordinate.
+	/// Defines a position in three dimensions.
 	/// </summary>
 	[Serializable(), TypeConverter(typeof(ExpandableObjectConverter))]
-	public class Position : Position2d
+	public class Position
 	{
 		/// <summary>
-		/// The Z coordinate starts at the origin.
+		/// The coordinates start at the origin.
 		/// </summary>
+		private float x = 0;
+		private float y = 0;
 		private float z = 0;
 
 		/// <summary>
@@ -19,6 +21,26 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		public Position()
 		{
+		}
+
+		/// <summary>
+		/// Gets and sets the X coordinate.
+		/// </summary>
+		[Description("The X coordinate.")]
+		public float X
+		{
+			get{ return x;}
+			set{ x = value;}
+		}
+
+		/// <summary>
+		/// Gets and sets the Y coordinate.
+		/// </summary>
+		[Description("The Y coordinate.")]
+		public float Y
+		{
+			get{ return y;}
+			set{ y = value;}
 		}
 
 		/// <summary>
@@ -37,7 +59,7 @@ namespace AlienAbductionMissionPakEditor
 		/// <returns>"x, y, z"</returns>
 		public override string ToString()
 		{
-			return base.ToString() + ", " + z;
+			return x + ", " + y + ", " + z;
 		}
 	}
 }

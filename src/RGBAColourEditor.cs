@@ -40,7 +40,6 @@ namespace AlienAbductionMissionPakEditor
 		{
 			RGBAColour colour = (RGBAColour)value;
 			ColorDialog colorDialog = new ColorDialog();
-			colorDialog.FullOpen = true;
 			colorDialog.Color = Color.FromArgb(colour.R, colour.G, colour.B);
 			if (colorDialog.ShowDialog() != DialogResult.OK)
 			{

@@ -61,8 +61,6 @@ namespace MenuExtender
 		/// <param name="enable">True to draw the item here.</param>
 		public void SetExtEnable(MenuItem item, bool enable)
 		{
-			item.MeasureItem -= new MeasureItemEventHandler(OnMeasureItem);
-			item.DrawItem -= new DrawItemEventHandler(OnDrawItem);
 			item.OwnerDraw = enable;
 			if (enable)
 			{
@@ -105,8 +103,7 @@ namespace MenuExtender
 		private void OnMeasureItem(object sender, MeasureItemEventArgs e)
 		{
 			MenuItem item = (MenuItem)sender;
-			string text = item.Text + (ShortcutText(item).Length > 0 ? "    " + ShortcutText(item) : "");
-			SizeF size = e.Graphics.MeasureString(text, MenuFont);
+			SizeF size = e.Graphics.MeasureString(item.Text + "    " + ShortcutText(item), MenuFont);
 			e.ItemWidth = imageWidth + 3 * gap + (int)Math.Ceiling(size.Width);
 			e.ItemHeight = Math.Max(imageWidth, (int)Math.Ceiling(size.Height)) + gap;
 		}
