@@ -63,12 +63,12 @@ namespace AlienAbductionMissionPakEditor.Tests
 		/// </summary>
 		internal static void MakeTwoLevels(MainForm form)
 		{
-			Ui.Click(form, "menuFileNew");
-			Ui.RightClick(form, "MissionPak", "New Level");
-			Ui.RightClick(form, "MissionPak", "New Level");
-			Ui.RightClick(form, @"MissionPak\Level 1\Blocks", "New Block");
-			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events", "New Timed Event");
-			Ui.RightClick(form, @"MissionPak\Level 1\Timed Events\Timed Event 1", "New Entity");
+			Click(form, "menuFileNew");
+			RightClick(form, "MissionPak", "New Level");
+			RightClick(form, "MissionPak", "New Level");
+			RightClick(form, @"MissionPak\Level 1\Blocks", "New Block");
+			RightClick(form, @"MissionPak\Level 1\Timed Events", "New Timed Event");
+			RightClick(form, @"MissionPak\Level 1\Timed Events\Timed Event 1", "New Entity");
 		}
 
 		/// <summary>
