@@ -1173,9 +1173,18 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		private void OpenSelectedMissionPak()
 		{
-
-			// Load the mission pak
-			LoadMissionPak();
+			try
+			{
+				// Load the mission pak
+				LoadMissionPak();
+			}
+			catch (Exception exception)
+			{
+				// Keep the current mission pak, and forget the file name so that saving cannot write over that file
+				missionPakFilename = null;
+				MessageBox.Show("The mission pak could not be opened:\n" + exception.Message, windowCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
 
 			// Rebuild the tree view from this new mission pak
 			BuildTreeView();
@@ -1201,13 +1210,19 @@ namespace AlienAbductionMissionPakEditor
 			// Open the file
 			Stream mpFile = File.Open(missionPakFilename, FileMode.Open);
 
-			// Instantiate a new SOAP formatter
+			// Instantiate a new SOAP formatter that reads only the mission pak's own types
 			SoapFormatter soapFormatter = new SoapFormatter();
+			soapFormatter.SurrogateSelector = new MissionPakSurrogateSelector();
 
-			missionPak = (MissionPak) soapFormatter.Deserialize(mpFile);
-
-			// Close the filestream
-			mpFile.Close();
+			try
+			{
+				missionPak = (MissionPak) soapFormatter.Deserialize(mpFile);
+			}
+			finally
+			{
+				// Close the filestream
+				mpFile.Close();
+			}
 		}
 
 		/// <summary>
@@ -1252,17 +1267,17 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		private void SaveMissionPak()
 		{
-			// Open the file
-			Stream mpFile = File.Open(missionPakFilename, FileMode.Create);
+			// Write to memory first, so that a failure leaves the file as it was
+			MemoryStream mpStream = new MemoryStream();
 
 			// Instantiate a new SOAP formatter
 			SoapFormatter soapFormatter = new SoapFormatter();
 
 			// Write the mission pak to the stream
-			soapFormatter.Serialize(mpFile, missionPak);
+			soapFormatter.Serialize(mpStream, missionPak);
 			
-			// Close the filestream
-			mpFile.Close();
+			// Then write the file
+			File.WriteAllBytes(missionPakFilename, mpStream.ToArray());
 		}
 		#endregion
 
@@ -1398,11 +1413,11 @@ namespace AlienAbductionMissionPakEditor
 			streamWriter.WriteLine("    dofile(\"./Scripts/Levels/{0}\");", missionPak.Name + @"/Level" + levelNumber + @"/level" + levelNumber + "_blocks.lua");
 			streamWriter.WriteLine("end");
 
-			// Create an add event for each entity
-			int ticker = 0;
+			// Create an add event for each entity; the ticker starts at 1, so no event is set earlier
+			int ticker = 1;
 			foreach (TimedEvent timedEvent in level.TimedEvents)
 			{
-				ticker = (int)(timedEvent.Time * 60);
+				ticker = Math.Max(1, (int)(timedEvent.Time * 60));
 				streamWriter.WriteLine("");
 				streamWriter.WriteLine("if g_ticker == {0} then", ticker);
 				foreach (Entity entity in timedEvent.Entities)
@@ -1588,8 +1603,15 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		private void LoadSettings()
 		{
+			// The settings file lives beside the program, whatever the working folder
+			string settingsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml");
+
+			// Without a settings file the defaults stay
+			if (!File.Exists(settingsPath))
+				return;
+
 			// Read the settings file
-			Stream settingsFile = File.Open("settings.xml", FileMode.Open);
+			Stream settingsFile = File.Open(settingsPath, FileMode.Open);
 
 			// Instantiate a new SOAP formatter
 			SoapFormatter soapFormatter = new SoapFormatter();

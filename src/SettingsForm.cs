@@ -8,7 +8,7 @@ namespace AlienAbductionMissionPakEditor
 {
 	/// <summary>
 	/// The settings dialog: edits a copy of the application settings and writes it to
-	/// settings.xml on OK.
+	/// settings.xml beside the program on OK.
 	/// </summary>
 	public class SettingsForm : System.Windows.Forms.Form
 	{
@@ -89,7 +89,7 @@ namespace AlienAbductionMissionPakEditor
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			// Write the settings file
-			Stream settingsFile = File.Open("settings.xml", FileMode.Create);
+			Stream settingsFile = File.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml"), FileMode.Create);
 
 			// Instantiate a new SOAP formatter
 			SoapFormatter soapFormatter = new SoapFormatter();

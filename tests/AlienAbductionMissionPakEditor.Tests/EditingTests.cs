@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Soap;
@@ -198,6 +199,19 @@ namespace AlienAbductionMissionPakEditor.Tests
 					Level loaded = Ui.Field<MissionPak>(opened, "missionPak").Levels.Cast<Level>().First();
 					Assert.Equal("321 2 4, 0 255, 9, 255, 255", loaded.Width + " " + loaded.TimedEvents[0].Time + " " + loaded.TimedEvents[0].Entities.Cast<Entity>().Single().Position + " " + loaded.Blocks[0].Colour);
 				}
+			}
+
+			// A pak that names a type no mission pak holds is refused, and nothing of it is opened
+			MissionPak foreign = new MissionPak();
+			((IList)foreign.Levels).Add(new Version(1, 2));
+			using (Stream stream = File.Create(file))
+				new SoapFormatter().Serialize(stream, foreign);
+			string message = null;
+			using (Ui.OnNextDialog((dialog, controls) => { message = Ui.Field<string>(dialog, "msgbox_text"); Ui.Press(controls, "OK"); }))
+			using (MainForm refused = Ui.Start(file))
+			{
+				Assert.Contains("System.Version", message);
+				Assert.Empty(Ui.Field<MissionPak>(refused, "missionPak").Levels);
 			}
 		}
 
