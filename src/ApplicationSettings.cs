@@ -1,6 +1,7 @@
 using System;
 using System.Drawing.Design;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms.Design;
 
 namespace AlienAbductionMissionPakEditor
@@ -44,6 +45,14 @@ namespace AlienAbductionMissionPakEditor
 		{
 			get{ return gameFolder;}
 			set{ gameFolder = value;}
+		}
+
+		/// <summary>
+		/// Gets the path of the settings file, which lives beside the program whatever the working folder.
+		/// </summary>
+		public static string FilePath
+		{
+			get{ return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml");}
 		}
 
 		/// <summary>

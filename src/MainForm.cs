@@ -1603,15 +1603,12 @@ namespace AlienAbductionMissionPakEditor
 		/// </summary>
 		private void LoadSettings()
 		{
-			// The settings file lives beside the program, whatever the working folder
-			string settingsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml");
-
 			// Without a settings file the defaults stay
-			if (!File.Exists(settingsPath))
+			if (!File.Exists(ApplicationSettings.FilePath))
 				return;
 
 			// Read the settings file
-			Stream settingsFile = File.Open(settingsPath, FileMode.Open);
+			Stream settingsFile = File.Open(ApplicationSettings.FilePath, FileMode.Open);
 
 			// Instantiate a new SOAP formatter
 			SoapFormatter soapFormatter = new SoapFormatter();

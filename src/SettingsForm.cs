@@ -89,7 +89,7 @@ namespace AlienAbductionMissionPakEditor
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 			// Write the settings file
-			Stream settingsFile = File.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml"), FileMode.Create);
+			Stream settingsFile = File.Open(ApplicationSettings.FilePath, FileMode.Create);
 
 			// Instantiate a new SOAP formatter
 			SoapFormatter soapFormatter = new SoapFormatter();
