@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -14,7 +13,7 @@ namespace AlienAbductionMissionPakEditor
 	/// </summary>
 	public class MainForm : System.Windows.Forms.Form
 	{
-		#region Public enums
+		#region Enums
 		enum SmallImages
 		{
 			TimedEvent = 0,
@@ -52,7 +51,7 @@ namespace AlienAbductionMissionPakEditor
 		private const string windowCaption = "Alien Abduction - Mission Pak Editor";
 		#endregion
 
-		#region Public fields
+		#region Fields
 		/// <summary>
 		/// The current mission pak filename
 		/// </summary>
@@ -109,7 +108,7 @@ namespace AlienAbductionMissionPakEditor
 			}
 			else
 			{
-				this.Text = "Alien Abduction - Mission Pak Editor - " + caption;
+				this.Text = windowCaption + " - " + caption;
 			}
 		}
 
@@ -1189,10 +1188,10 @@ namespace AlienAbductionMissionPakEditor
 			// Rebuild the tree view from this new mission pak
 			BuildTreeView();
 
-			// Enable saving now that the form has something to _save
+			// Enable saving now that the form has something to save
 			EnableSaving(true);
 
-			// Enable publishing now that the form has something to _save
+			// Enable publishing now that the form has something to save
 			EnablePublishing(true);
 
 			// Update the window caption
@@ -1369,7 +1368,7 @@ namespace AlienAbductionMissionPakEditor
 				levelNumber++;
 				levelFolder = missionPakFolder + @"/Level" + levelNumber;
 				
-				Directory.CreateDirectory(missionPakFolder + @"/Level" + levelNumber);
+				Directory.CreateDirectory(levelFolder);
 
 				// Create the level script
 				CreateLevelScript(levelFolder, level, levelNumber);
@@ -1508,7 +1507,7 @@ namespace AlienAbductionMissionPakEditor
 			Random random = new Random();
 			random.NextBytes(bytes);
 			
-			for (int i = 0; i < 25; i++)
+			for (int i = 0; i < bytes.Length; i++)
 			{
 				binaryWriter.Write(bytes[i]);
 			}
@@ -1549,7 +1548,7 @@ namespace AlienAbductionMissionPakEditor
 			Random random = new Random();
 			random.NextBytes(bytes);
 			
-			for (int i = 0; i < 25; i++)
+			for (int i = 0; i < bytes.Length; i++)
 			{
 				binaryWriter.Write(bytes[i]);
 			}
