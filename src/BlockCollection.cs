@@ -118,11 +118,11 @@ namespace AlienAbductionMissionPakEditor
 		///		<para><paramref name="array"/> is multidimensional.</para>
 		///		<para>-or-</para>
 		///		<para>The number of elements in the <see cref="BlockCollection"/> is greater than
-		///     the available space between <paramref name="arrayIndex"/> and the end of
+		///     the available space between <paramref name="index"/> and the end of
 		///     <paramref name="array"/>.</para>
 		/// </exception>
 		/// <exception cref="System.ArgumentNullException"><paramref name="array"/> is <see langword="null"/>. </exception>
-        /// <exception cref="System.ArgumentOutOfRangeException">arrayIndex is less than <paramref name="array"/>'s lowbound. </exception>
+        /// <exception cref="System.ArgumentOutOfRangeException"><paramref name="index"/> is less than <paramref name="array"/>'s lowbound. </exception>
 		/// <seealso cref="System.Array"/>
 		public void CopyTo(Block[] array, int index)
 		{
@@ -134,7 +134,7 @@ namespace AlienAbductionMissionPakEditor
 		/// Returns the zero-based index of the first occurrence of a Block value in the BlockCollection.
 		/// </summary>
 		/// <param name="val">The <see cref="Block"/> value to locate in the BlockCollection.</param>
-		/// <returns>The zero-based index of the first occurrence of the _ELEMENT value if found; otherwise, -1.</returns>
+		/// <returns>The zero-based index of the first occurrence of the Block value if found; otherwise, -1.</returns>
 		/// <seealso cref="BlockCollection.Contains"/>
 		public int IndexOf(Block val)
 		{
@@ -160,7 +160,7 @@ namespace AlienAbductionMissionPakEditor
 		/// <summary>
 		/// Returns an enumerator that can iterate through the BlockCollection.
 		/// </summary>
-		/// <returns>None.</returns>
+		/// <returns>A BlockEnumerator over the collection.</returns>
 		/// <seealso cref="System.Collections.IEnumerator"/>
 		public new BlockEnumerator GetEnumerator()
 		{
@@ -191,18 +191,16 @@ namespace AlienAbductionMissionPakEditor
 			/// MoveNext.
 			/// </summary>
 			private System.Collections.IEnumerator	baseEnumerator;
-			private System.Collections.IEnumerable	  temp;
 
 			/// <summary>
 			/// Initialises an instance of the BlockEnumerator.
 			/// </summary>
-			/// <param name="mappings">None.</param>
-			public BlockEnumerator(BlockCollection mappings)
+			/// <param name="collection">The collection to enumerate.</param>
+			public BlockEnumerator(BlockCollection collection)
 			{
 				// The cast goes through IEnumerable to get the base enumerator and avoid recursing
 				// into the typed GetEnumerator.
-				this.temp	    = ((System.Collections.IEnumerable)(mappings));
-				this.baseEnumerator = temp.GetEnumerator();
+				this.baseEnumerator = ((System.Collections.IEnumerable)(collection)).GetEnumerator();
 			}
 
 			/// <summary>

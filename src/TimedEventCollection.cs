@@ -122,11 +122,11 @@ namespace AlienAbductionMissionPakEditor
 		///		<para><paramref name="array"/> is multidimensional.</para>
 		///		<para>-or-</para>
 		///		<para>The number of elements in the <see cref="TimedEventCollection"/> is greater than
-		///     the available space between <paramref name="arrayIndex"/> and the end of
+		///     the available space between <paramref name="index"/> and the end of
 		///     <paramref name="array"/>.</para>
 		/// </exception>
 		/// <exception cref="System.ArgumentNullException"><paramref name="array"/> is <see langword="null"/>. </exception>
-        /// <exception cref="System.ArgumentOutOfRangeException">arrayIndex is less than <paramref name="array"/>'s lowbound. </exception>
+        /// <exception cref="System.ArgumentOutOfRangeException"><paramref name="index"/> is less than <paramref name="array"/>'s lowbound. </exception>
 		/// <seealso cref="System.Array"/>
 		public void CopyTo(TimedEvent[] array, int index)
 		{
@@ -139,7 +139,7 @@ namespace AlienAbductionMissionPakEditor
 		/// Returns the zero-based index of the first occurrence of a TimedEvent value in the TimedEventCollection.
 		/// </summary>
 		/// <param name="val">The <see cref="TimedEvent"/> value to locate in the TimedEventCollection.</param>
-		/// <returns>The zero-based index of the first occurrence of the _ELEMENT value if found; otherwise, -1.</returns>
+		/// <returns>The zero-based index of the first occurrence of the TimedEvent value if found; otherwise, -1.</returns>
 		/// <seealso cref="TimedEventCollection.Contains"/>
 		public int IndexOf(TimedEvent val)
 		{
@@ -165,7 +165,7 @@ namespace AlienAbductionMissionPakEditor
 		/// <summary>
 		/// Returns an enumerator that can iterate through the TimedEventCollection.
 		/// </summary>
-		/// <returns>None.</returns>
+		/// <returns>A TimedEventEnumerator over the collection.</returns>
 		/// <seealso cref="System.Collections.IEnumerator"/>
 		public new TimedEventEnumerator GetEnumerator()
 		{
@@ -197,18 +197,16 @@ namespace AlienAbductionMissionPakEditor
 			/// enumerating makes MoveNext throw.
 			/// </summary>
 			private System.Collections.IEnumerator	baseEnumerator;
-			private System.Collections.IEnumerable	  temp;
 
 			/// <summary>
 			/// Initialises an instance of the TimedEventEnumerator.
 			/// </summary>
-			/// <param name="mappings">None.</param>
-			public TimedEventEnumerator(TimedEventCollection mappings)
+			/// <param name="collection">The collection to enumerate.</param>
+			public TimedEventEnumerator(TimedEventCollection collection)
 			{
 				// The cast goes through IEnumerable to reach the base enumerator rather than the
 				// typed GetEnumerator, which would recurse forever.
-				this.temp	    = ((System.Collections.IEnumerable)(mappings));
-				this.baseEnumerator = temp.GetEnumerator();
+				this.baseEnumerator = ((System.Collections.IEnumerable)(collection)).GetEnumerator();
 			}
 
 			/// <summary>
