@@ -30,11 +30,9 @@ namespace AlienAbductionMissionPakEditor
 		/// <returns>The cloned (exact copy) of this <tt>ApplicationSettings</tt> object.</returns>
 		public virtual object Clone()
 		{
-			ApplicationSettings settings;
 			// The copy is shallow, but the only field is an immutable string, so the clone is
 			// independent.
-			settings  = (ApplicationSettings)this.MemberwiseClone();
-			return settings;
+			return this.MemberwiseClone();
 		}
 
 		/// <summary>

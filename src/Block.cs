@@ -10,7 +10,7 @@ namespace AlienAbductionMissionPakEditor
 	public class Block
     {
 		/// <summary>
-		/// The types of entities.
+		/// The types of blocks.
 		/// </summary>
         public enum BlockType
         {

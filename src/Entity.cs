@@ -4,8 +4,7 @@ using System.ComponentModel;
 namespace AlienAbductionMissionPakEditor
 {
 	/// <summary>
-	/// Defines an entity that starts the level. i.e., an entity in the rooster, excluding
-	/// those sequenced in <tt>Cue</tt>'s.
+	/// Defines an entity that a timed event adds to the level.
 	/// </summary>
 	[Serializable(), DefaultProperty("Type")]
 	public class Entity
